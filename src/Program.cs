@@ -16,7 +16,7 @@ namespace ArithmSimplify
     public static void Main()
     {
       __InitModule__();
-      v();
+      PrintDemo();
       PABCSystem_implementation______.PABCSystem_implementation______.__FinalizeModule__();
     }
     #pragma warning disable 1591
@@ -230,7 +230,7 @@ namespace ArithmSimplify
       return result;
     }
     
-    public static void v()
+    public static void PrintDemo()
     {
       // Prints "1 + 1 * x + 1 + 0 * 2 + a + 2", then prints "x + 4" after simplification.
       Expr e = AddC(ConsC(1), AddC(MultC(ConsC(1), VC("x")), ConsC(1)));
